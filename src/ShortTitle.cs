@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Text;
+
+/// <summary>
+/// Shortens an overflowing label to "a,b)". The text must contain a comma, or Split(',')[1] throws.
+/// </summary>
+public class ShortTitle : MonoBehaviour
+{
+	StringBuilder ShortSb;
+
+	void Update ()
+	{
+		// Rechecked each frame. Once shortened, the text stays short even if the label later has
+		// room.
+		if (gameObject.GetComponent<UILabel> ().width > transform.parent.GetComponent<UISprite> ().width - 7) {
+			SimpleTitle ();
+		}
+	}
+
+	void SimpleTitle ()
+	{
+		ShortSb = new StringBuilder ();
+		ShortSb.Append (gameObject.GetComponent<UILabel> ().text.Split (',')[0]).Append (",");
+		ShortSb.Append (gameObject.GetComponent<UILabel> ().text.Split (',')[1]).Append (")");
+		gameObject.GetComponent<UILabel> ().text = ShortSb.ToString ();
+		ShortSb.Length = 0;
+	}
+}
