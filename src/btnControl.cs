@@ -408,6 +408,7 @@ public class btnControl : MonoBehaviour
         {
             SubTitleSpr.spriteName = "Main_butt_on_05";
         }
+        khClick.tempKRName = KRName;
     }
 
     /// <summary>
