@@ -198,7 +198,8 @@ public static partial class Scenes
         return root.transform;
     }
 
-    /// <summary>Waypoints1 (James) or Waypoints2 (Jessi): per region two groups of one mover each, with paths of 7 points.</summary>
+    /// <summary>Waypoints1 (James) or Waypoints2 (Jessi): per region two groups of one mover each, with paths of 11 points
+    /// (the last move a chain starts is stopped at once, so a mover runs 0, 2, 4, 6 and loops from 6 back to 2).</summary>
     static GameObject Waypoints(string name, GameObject paths, float height)
     {
         GameObject root = Go(name);
@@ -212,8 +213,8 @@ public static partial class Scenes
             for (int g = 0; g < 2; g++)
             {
                 GameObject path = Go(name + "_" + Regions[r] + "_" + (g + 1), paths);
-                for (int i = 0; i < 7; i++)
-                    Go(i.ToString(), path, (g == 0 ? 6 : -6), (heights[r] - i * 4) * height, 9.5f);
+                for (int i = 0; i < 11; i++)
+                    Go(i.ToString(), path, (g == 0 ? 6 : -6), (heights[r] - i * 3) * height, 9.5f);
                 GameObject mover = Go("Mover", Go("Group" + (g + 1), region));
                 mover.AddComponent<TrailRenderer>().sharedMaterials = new[] { trail };
                 mover.GetComponent<TrailRenderer>().enabled = false;
