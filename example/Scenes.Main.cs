@@ -72,6 +72,7 @@ public static partial class Scenes
         searchField.AddComponent<InputField>();
         searchField.AddComponent<UIInput>();
         SearchText search = searchField.AddComponent<SearchText>();
+        searchField.GetComponent<InputField>().onValueChanged += text => search.ReceiveInputingText();
         search.root = Grid("SearchGrid", Panel<UIPanel>("SearchResults", topBar.gameObject, 300, 400).gameObject, 40).gameObject;
         GameObject help = Button("Help", topBar.gameObject, "HelpUIOn");
         GameObject helpUI = Sprite("HelpUI", root, "Help", false).gameObject;

@@ -73,7 +73,6 @@ public class Session
                 GameObject field = Host.AllObjects.FirstOrDefault(o => o.GetComponent<SearchText>() != null);
                 if (field == null || !field.activeInHierarchy) { Console.WriteLine("no search field"); return true; }
                 field.GetComponent<InputField>().text = line.Trim().Length > 4 ? line.Trim().Substring(5) : string.Empty;
-                field.SendMessage("ReceiveInputingText");
                 break;
             case "orient":
                 ScreenOrientation orientation;

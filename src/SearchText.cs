@@ -164,8 +164,8 @@ public class SearchText : MonoBehaviour {
 			// Keeps only the first 100 hits for each match length.
 			if( n > 0 && n <= inputingText.Length && gotCount[n] < 100 )
 			{
-				// Index 0 means an empty slot, so the first keyword can never be listed.
-				gotIndex[n][gotCount[n]] = i;
+				// Stored one up, as 0 marks an empty slot.
+				gotIndex[n][gotCount[n]] = i + 1;
 				gotCount[n]++;
 			}
 		}
@@ -191,7 +191,7 @@ public class SearchText : MonoBehaviour {
 				}
 				else
 				{
-					list[j] = texts[gotIndex[i][j]];
+					list[j] = texts[gotIndex[i][j] - 1];
 					maxLengthOfList = Mathf.Max(list[j].Length, maxLengthOfList);
 					getOne = true;
 				}
