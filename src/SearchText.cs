@@ -271,7 +271,7 @@ public class SearchText : MonoBehaviour {
 				A == relationName.Split ('$').Length-2) {
 				etb2.Append (relationName.Split ('$') [i]);
 				}
-			A += 1;
+			if (SearchedName != relationName.Split ('$') [i]) A += 1;
 			}
 		return etb2.ToString();
 	}

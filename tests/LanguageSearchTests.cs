@@ -83,6 +83,7 @@ public class LanguageSearchTests
 
         viewer.Run("type EX-HN1", "wait 1");
         Assert.Equal(new[] { "EX-HN1", "EX-HN10" }, Listed());
+        Assert.Equal("EX-HN1  (사신총, 四神聰)", Viewer.Get<UILabel>(Results + "/EX-HN1/Label").text);
         viewer.Run("click \"" + Results + "/EX-HN1\"");
         Assert.Same(Viewer.Find("/James/Extra Meridian/EX-HN/R/1"), TouchControl.oneThis.tCollider);
         Assert.True(Viewer.Find("/UI Root/TabMenu/EX-HN/On").activeSelf);
@@ -102,6 +103,7 @@ public class LanguageSearchTests
         viewer.Run("type 인");
         for (int i = 0; i < 60 && Listed().Length == 0; i++) viewer.Run("wait 0.0167");
         Assert.Equal(new[] { "인당" }, Listed());
+        Assert.Equal("인당  (EX-HN3, 印堂)", Viewer.Get<UILabel>(Results + "/인당/Label").text);
         viewer.Run("type 태", "wait 0.7");
         Assert.Empty(Listed());
         viewer.Run("wait 0.1");
