@@ -385,8 +385,7 @@ public class TouchControl : MonoBehaviour {
                 }
 
                 // Each branch restores the parent, its children, then tCollider2 and its children,
-                // using the colour index that matches the material name. Lite builds index
-                // DefaultColor by child position instead.
+                // using the colour index that matches the material name.
                 for (int a = 0; a < tCollider.transform.childCount; a++)
                 {
                     if (!Lite)
@@ -395,7 +394,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[0].r, DefaultColor[0].g, DefaultColor[0].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -415,7 +414,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[0].r, DefaultColor[0].g, DefaultColor[0].b, 50 / 255f);
                     }
                 }
             }
@@ -438,7 +437,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[1].r, DefaultColor[1].g, DefaultColor[1].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -457,7 +456,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[1].r, DefaultColor[1].g, DefaultColor[1].b, 50 / 255f);
                     }
                 }
             }
@@ -479,7 +478,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[2].r, DefaultColor[2].g, DefaultColor[2].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -498,7 +497,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[2].r, DefaultColor[2].g, DefaultColor[2].b, 50 / 255f);
                     }
                 }
             }
@@ -520,7 +519,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[3].r, DefaultColor[3].g, DefaultColor[3].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -539,7 +538,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[3].r, DefaultColor[3].g, DefaultColor[3].b, 50 / 255f);
                     }
                 }
             }
@@ -561,7 +560,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[4].r, DefaultColor[4].g, DefaultColor[4].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -580,7 +579,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[4].r, DefaultColor[4].g, DefaultColor[4].b, 50 / 255f);
                     }
                 }
             }
@@ -602,7 +601,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[5].r, DefaultColor[5].g, DefaultColor[5].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -621,7 +620,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[5].r, DefaultColor[5].g, DefaultColor[5].b, 50 / 255f);
                     }
                 }
             }
@@ -643,7 +642,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[6].r, DefaultColor[6].g, DefaultColor[6].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -662,7 +661,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[6].r, DefaultColor[6].g, DefaultColor[6].b, 50 / 255f);
                     }
                 }
             }
@@ -684,7 +683,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[7].r, DefaultColor[7].g, DefaultColor[7].b, 50 / 255f);
                     }
                 }
                 if (!Lite)
@@ -703,7 +702,7 @@ public class TouchControl : MonoBehaviour {
                     }
                     if (Lite)
                     {
-                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f);
+                        tCollider2.transform.GetChild(a).GetComponent<Renderer>().material.color = new Color(DefaultColor[7].r, DefaultColor[7].g, DefaultColor[7].b, 50 / 255f);
                     }
                 }
             }
