@@ -209,15 +209,16 @@ public static partial class Scenes
         control.TempLabel = Label("TempLabel", content, string.Empty);
         control.TempLabel.color = Color.clear;
         GameObject popup = Go("ContentPopup", content);
-        Sprite("SubPopup", popup, "SubPopup", false);
+        GameObject subPopup = Sprite("SubPopup", popup, "SubPopup", false).gameObject;
         string[][] popupTags = { new[] { "TagMT", "MT Main meridian" }, new[] { "TagEx", "Ex Extra point" }, new[] { "TagOther", "Other" } };
         foreach (string[] popupTag in popupTags)
         {
-            SubContentPopup tagLabel = Label(popupTag[0], popup, popupTag[1]).gameObject.AddComponent<SubContentPopup>();
+            SubContentPopup tagLabel = Wire(Label(popupTag[0], popup, popupTag[1]).gameObject, null, "Popup", "ColorSet").AddComponent<SubContentPopup>();
             tagLabel.font1 = new Color(0.8f, 0.1f, 0.1f);
             tagLabel.font2 = new Color(0.1f, 0.3f, 0.8f);
             tagLabel.font3 = new Color(0.1f, 0.6f, 0.2f);
         }
+        Wire(subPopup, popup.transform.Find("TagMT").gameObject, "PopopOff");
         control.Banner = Sprite("Banner", root, "Banner").gameObject;
         control.CopyRight = Label("CopyRight", root, "(c) Extra points viewer").gameObject;
 

@@ -183,13 +183,16 @@ public class Session
                 sb.AppendLine("label " + Path(go) + " \"" + label.text.Replace("\n", "\\n") + "\" " + Hex(label.color));
             UISprite sprite = go.GetComponent<UISprite>();
             if (sprite != null && sprite.enabled && sprite.color.a > 0)
-                sb.AppendLine("sprite " + Path(go) + " " + sprite.spriteName + " " + Hex(sprite.color));
+                sb.AppendLine("sprite " + Path(go) + " " + sprite.spriteName + " " + Hex(sprite.color) + (go.transform.eulerAngles.z != 0 ? " rot " + F(go.transform.eulerAngles.z) : string.Empty));
+            Image image = go.GetComponent<Image>();
+            if (image != null && image.enabled && image.color.a > 0)
+                sb.AppendLine("image " + Path(go) + " " + Hex(image.color));
             Renderer renderer = go.GetComponent<Renderer>();
             if (renderer == null || !renderer.enabled || camera == null) continue;
             Vector3 p = camera.WorldToScreenPoint(go.transform.position);
             if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) continue;
             Material[] materials = renderer.sharedMaterials;
-            sb.AppendLine("object " + Path(go) + " (" + F(p.x) + ", " + F(p.y) + ") " + (materials.Length > 0 ? Hex(materials[0].color) : "-"));
+            sb.AppendLine("object " + Path(go) + " (" + F(p.x) + ", " + F(p.y) + ") " + (materials.Length > 0 ? Hex(materials[0].color) : "-") + (materials.Length > 0 && materials[0].shader != null && materials[0].shader.name.StartsWith("Transparent") ? " transparent" : string.Empty));
         }
         foreach (VectorLine line in VectorLine.Lines)
             foreach (var segment in line.DrawnSegments)
