@@ -168,8 +168,8 @@ public static partial class Scenes
         // The content panel: titles and the three description panels, and the sub-content pop-up.
         GameObject content = Go("ContentPanel", root);
         UISprite titleBar = Sprite("TitleBar", content, "TitleBar");
-        titleBar.SetAnchor(root, 100, 0, -100, 0);
-        titleBar.width = UIWidth() - 200;
+        titleBar.SetAnchor(root, 60, 0, -60, 0);
+        titleBar.width = UIWidth() - 120;
         control.TitleKorUl = Label("TitleKor", titleBar.gameObject, string.Empty).gameObject;
         control.TitleEngUl = Label("TitleEng", titleBar.gameObject, string.Empty).gameObject;
         control.TitleChnUl = Label("TitleChn", titleBar.gameObject, string.Empty).gameObject;

@@ -1412,7 +1412,7 @@ public class TouchControl : MonoBehaviour {
 
                 ChnUl.transform.parent.GetComponent<UIScrollView>().SetDragAmount(0, 0, false);
                 ChnUl.GetComponent<AlignText>().DoAlignText();
-                tempTextWidth = Kr_01Location2.GetComponent<UILabel>().width;
+                tempTextWidth = En_01Location2.GetComponent<UILabel>().width;
             }
         }
         else if (LanguageSet.Language == "Chn")
@@ -1428,7 +1428,7 @@ public class TouchControl : MonoBehaviour {
 
                 ChnUl.transform.parent.GetComponent<UIScrollView>().SetDragAmount(0, 0, false);
                 ChnUl.GetComponent<AlignText>().DoAlignText();
-                tempTextWidth = Kr_01Location2.GetComponent<UILabel>().width;
+                tempTextWidth = Ch_01Location2.GetComponent<UILabel>().width;
             }
         }
     }
