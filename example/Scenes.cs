@@ -81,8 +81,6 @@ public static partial class Scenes
     {
         UISprite s = Go(name, parent, active: active).AddComponent<UISprite>();
         s.spriteName = sprite;
-        s.width = 100;
-        s.height = 40;
         return s;
     }
 
@@ -114,7 +112,6 @@ public static partial class Scenes
     static UIGrid Grid(string name, GameObject parent, float cellHeight)
     {
         UIGrid grid = Go(name, parent).AddComponent<UIGrid>();
-        grid.arrangement = UIGrid.Arrangement.Vertical;
         grid.cellHeight = cellHeight;
         return grid;
     }
@@ -134,7 +131,7 @@ public static partial class Scenes
         return renderer;
     }
 
-    static Transform[] Children(Transform parent)
+    internal static Transform[] Children(Transform parent)
     {
         List<Transform> children = new List<Transform>();
         for (int i = 0; i < parent.childCount; i++) children.Add(parent.GetChild(i));

@@ -153,12 +153,7 @@ public class Session
     {
         int open = name.LastIndexOf('['), index;
         if (open < 0 || !name.EndsWith("]") || !int.TryParse(name.Substring(open + 1, name.Length - open - 2), out index)) return parent.Find(name);
-        return Children(parent).Where(c => c.name == name.Substring(0, open)).Skip(index).FirstOrDefault();
-    }
-
-    static IEnumerable<Transform> Children(Transform parent)
-    {
-        for (int i = 0; i < parent.childCount; i++) yield return parent.GetChild(i);
+        return Scenes.Children(parent).Where(c => c.name == name.Substring(0, open)).Skip(index).FirstOrDefault();
     }
 
     public static string Path(GameObject go)

@@ -15,7 +15,6 @@ namespace UnityEngine
             get { return en; }
             set { if (en == value) return; en = value; (this as MonoBehaviour)?.EnabledChanged(); }
         }
-        public bool isActiveAndEnabled { get { return en && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -99,10 +98,6 @@ namespace UnityEngine
         internal double start;
         internal bool finished;
         public bool isDone { get { return finished; } }
-        public float progress
-        {
-            get { return finished ? 1f : Host.LoadDelay <= 0 ? 0.9f : (float)Math.Min(0.9, 0.9 * (Host.now - start) / Host.LoadDelay); }
-        }
     }
 
     // The life-cycle dispatcher: Awake/OnEnable/OnDisable/OnDestroy and messages, all guarded.

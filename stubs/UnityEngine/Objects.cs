@@ -14,7 +14,6 @@ namespace UnityEngine
         string objName = "";
 
         public virtual string name { get { return objName; } set { objName = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool Dead(Object o) { return (object)o == null || o.destroyed; }
@@ -148,7 +147,6 @@ namespace UnityEngine
             foreach (var g in Host.objects) if (g.objTag == tag && g.activeInHierarchy) return g;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             var r = new List<GameObject>();

@@ -36,7 +36,6 @@ namespace UnityEngine
     {
         static string path = "";
         public static string dataPath { get { return path; } set { path = value; } }
-        public static bool isPlaying { get { return true; } }
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
         public static void Quit() { Host.QuitRequested = true; }
     }
@@ -48,15 +47,7 @@ namespace UnityEngine
         public static float GetFloat(string key) { return Get(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
-        public static int GetInt(string key) { return Get(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-        public static void SetInt(string key, int value) { prefs[key] = value; }
-        public static string GetString(string key) { return Get(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-        public static void SetString(string key, string value) { prefs[key] = value; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
@@ -64,5 +55,5 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
     }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal, Bold }
 }

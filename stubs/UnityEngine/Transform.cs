@@ -39,7 +39,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
-        public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -67,7 +66,6 @@ namespace UnityEngine
             var l = par == null ? p : par.InverseTransformPoint(p);
             return Div(Quaternion.Inverse(lr) * (l - lp), ls);
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public int childCount { get { return kids.Count; } }
         public Transform GetChild(int index)

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
-    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Overflow { ResizeFreely, ResizeHeight }
+    public enum Effect { None }
 
     public Effect effectStyle = Effect.None;
     public FontStyle fontStyle = FontStyle.Normal;

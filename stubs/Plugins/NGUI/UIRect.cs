@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIRect (own code, not NGUI's): the parent rect, cached object/transform and the
+// Stand-in for NGUI's UIRect (own code, not NGUI's): the parent rect, cached object and the
 // plainest horizontal anchoring (width follows a target's width each frame; bottom/top are ignored).
 using UnityEngine;
 
@@ -21,7 +21,6 @@ public class UIRect : MonoBehaviour
     }
 
     public GameObject cachedGameObject { get { return gameObject; } }
-    public Transform cachedTransform { get { return transform; } }
 
     public void SetAnchor(GameObject target, int left, int bottom, int right, int top)
     {

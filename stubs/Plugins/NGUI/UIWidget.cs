@@ -1,11 +1,10 @@
 // Stand-in for NGUI's UIWidget and UISprite (own code, not NGUI's): a coloured rect with an integer
-// size and depth; a sprite adds the name of the sprite it shows.
+// size; a sprite adds the name of the sprite it shows.
 using UnityEngine;
 
 public class UIWidget : UIRect
 {
     public Color color = Color.white;
-    public int depth;
     [SerializeField] protected int mWidth = 100;
     [SerializeField] protected int mHeight = 100;
 

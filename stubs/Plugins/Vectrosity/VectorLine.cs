@@ -6,27 +6,23 @@ using UnityEngine;
 
 namespace Vectrosity
 {
-    public enum LineType { Continuous, Discrete }
-    public enum Joins { Weld, Fill, None }
+    public enum LineType { Continuous }
+    public enum Joins { Weld }
 
     public class VectorLine
     {
         static List<VectorLine> lines = new List<VectorLine>();
         static Camera drawCamera;
 
-        public string name;
         public int minDrawIndex, maxDrawIndex;
         Vector2[] points;
         List<Color> colors;
-        LineType lineType;
         SortedDictionary<int, Vector2[]> drawn = new SortedDictionary<int, Vector2[]>();
 
         public VectorLine(string name, Vector2[] points, Color[] colors, Material material, float width, LineType type, Joins joins)
         {
-            this.name = name;
             this.points = points;
             this.colors = new List<Color>(colors ?? new Color[0]);
-            lineType = type;
             maxDrawIndex = points.Length - 1;
             lines.Add(this);
         }
@@ -46,9 +42,8 @@ namespace Vectrosity
         {
             if (drawCamera == null) SetCamera();
             int last = Mathf.Min(maxDrawIndex, points.Length - 1);
-            int step = lineType == LineType.Continuous ? 1 : 2;
-            for (int i = Mathf.Max(minDrawIndex, 0); i < last; i += step)
-                drawn[i / step] = new Vector2[] { points[i], points[i + 1] };
+            for (int i = Mathf.Max(minDrawIndex, 0); i < last; i++)
+                drawn[i] = new Vector2[] { points[i], points[i + 1] };
         }
 
         public void SetColor(Color c, int index) { colors[index] = c; }

@@ -1,5 +1,5 @@
 // Stand-in for iTween (own code, not iTween's): Hash builds an argument table; MoveTo adds a component
-// that moves the object linearly to a world position over "time" seconds after "delay", then sets the
+// that moves the object linearly to a world position over "time" seconds, then sets the
 // exact position, removes itself and sends "oncomplete"; Stop cancels every move on an object.
 using System.Collections;
 using UnityEngine;
@@ -7,10 +7,9 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     Vector3 from, to;
-    float duration = 1f, delay, elapsed;
+    float duration = 1f, elapsed;
     bool started, finished;
     string onComplete;
-    GameObject onCompleteTarget;
 
     public static Hashtable Hash(params object[] keyValues)
     {
@@ -23,16 +22,13 @@ public class iTween : MonoBehaviour
     {
         iTween tw = target.AddComponent<iTween>();
         tw.to = target.transform.position;
-        tw.onCompleteTarget = target;
         foreach (DictionaryEntry e in args)
         {
             switch (e.Key.ToString().ToLowerInvariant())
             {
                 case "position": tw.to = (Vector3)e.Value; break;
                 case "time": tw.duration = System.Convert.ToSingle(e.Value); break;
-                case "delay": tw.delay = System.Convert.ToSingle(e.Value); break;
                 case "oncomplete": tw.onComplete = (string)e.Value; break;
-                case "oncompletetarget": tw.onCompleteTarget = (GameObject)e.Value; break;
             }
         }
     }
@@ -51,13 +47,12 @@ public class iTween : MonoBehaviour
     {
         if (finished) return;
         elapsed += Time.deltaTime;
-        if (elapsed < delay) return;
         if (!started) { started = true; from = transform.position; }
-        float t = duration > 0f ? (elapsed - delay) / duration : 1f;
+        float t = duration > 0f ? elapsed / duration : 1f;
         if (t < 1f) { transform.position = Vector3.Lerp(from, to, t); return; }
         transform.position = to;
         finished = true;
         UnityEngine.Object.Destroy(this);
-        if (!string.IsNullOrEmpty(onComplete) && onCompleteTarget != null) onCompleteTarget.SendMessage(onComplete);
+        if (!string.IsNullOrEmpty(onComplete)) gameObject.SendMessage(onComplete);
     }
 }
