@@ -43,6 +43,7 @@ public static partial class Scenes
         Camera uiCamera = root.transform.Find("Camera").GetComponent<Camera>();
         TouchControl control = touch.AddComponent<TouchControl>();
         control.Lite = lite;
+        control.CurrnetBodyName = "Body";
         control.model = model.transform;
         control.CameraTarget = target.transform;
         control.OrbitObj = orbit.transform;
@@ -91,7 +92,7 @@ public static partial class Scenes
         GameObject grid = Grid("KHUIGrid", Panel<UIPanel>("Scroll View", subMenu, 208, 600).gameObject, 41).gameObject;
         GameObject templates = Go("Templates", root, active: false);
         GameObject cell = Sprite("Cell", templates, "MenuSub_Off").gameObject;
-        Wire(cell, cell, "Click", "KHHistory").AddComponent<khClick>();
+        Wire(cell, cell, "Click", "KHHistory", "TagCon").AddComponent<khClick>();
         Label("Label", cell, string.Empty, 32);
         Sprite("Divider", cell, "Divider");
         GameObject tcButton = Wire(Sprite("TCBtn", templates, "TCBtn").gameObject, null, "Click");

@@ -98,6 +98,8 @@ public class Session
         GameObject target = Resolve(words);
         if (target == null) return;
         if (!target.activeInHierarchy) { Console.WriteLine("not active: " + Path(target)); return; }
+        Collider collider = target.GetComponent<Collider>();
+        if (collider != null && !collider.enabled) { Console.WriteLine("collider disabled: " + Path(target)); return; }
         target.SendMessage("OnClick");
         foreach (string method in words) target.SendMessage(method);
     }

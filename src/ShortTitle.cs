@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Text;
 
 /// <summary>
-/// Shortens an overflowing label to "a,b)". The text must contain a comma, or Split(',')[1] throws.
+/// Shortens an overflowing label "a,b,c)" to "a,b)", once: a text of fewer than three comma parts
+/// is left as it is.
 /// </summary>
 public class ShortTitle : MonoBehaviour
 {
@@ -12,7 +13,7 @@ public class ShortTitle : MonoBehaviour
 	{
 		// Rechecked each frame. Once shortened, the text stays short even if the label later has
 		// room.
-		if (gameObject.GetComponent<UILabel> ().width > transform.parent.GetComponent<UISprite> ().width - 7) {
+		if (gameObject.GetComponent<UILabel> ().width > transform.parent.GetComponent<UISprite> ().width - 7 && gameObject.GetComponent<UILabel> ().text.Split (',').Length > 2) {
 			SimpleTitle ();
 		}
 	}

@@ -792,7 +792,7 @@ public class TouchControl : MonoBehaviour {
 
         // FirstTouch is the nearest non-body hit. Later hits join the list only if they lie within
         // 1.5 units of it and have a different KyungHyulName, so duplicates of the same point
-        // appear once.
+        // appear once. Lite builds take Lite points only.
         for (int a = 0; a < hits.Length; a++)
         {
             if (!FirstTouch && !hits[a].collider.CompareTag("Body"))
@@ -800,7 +800,7 @@ public class TouchControl : MonoBehaviour {
                 ColliderPoints.Add(hits[a].collider.gameObject);
                 FirstTouch = hits[a].collider.gameObject;
             }
-            else if (FirstTouch && Vector3.Distance(FirstTouch.transform.position, hits[a].collider.transform.position) < 1.5f && FirstTouch.GetComponent<KyungHyulPointB>().KyungHyulName != hits[a].collider.GetComponent<KyungHyulPointB>().KyungHyulName)
+            else if (FirstTouch && Vector3.Distance(FirstTouch.transform.position, hits[a].collider.transform.position) < 1.5f && FirstTouch.GetComponent<KyungHyulPointB>().KyungHyulName != hits[a].collider.GetComponent<KyungHyulPointB>().KyungHyulName && (!Lite || hits[a].collider.GetComponent<KyungHyulPointB>().Lite))
             {
                 ColliderPoints.Add(hits[a].collider.gameObject);
             }
@@ -853,7 +853,7 @@ public class TouchControl : MonoBehaviour {
             KHDirection = tCollider.GetComponent<KyungHyulPointB>().Dir;
             // Recounts the tab's child items only when the menu group changes, so tapping points
             // inside the same group does not rebuild the tab.
-            if (tempKRname != SelectKRName)
+            if (khClick.tempKRName != SelectKRName)
             {
                 TabMenu.transform.FindChild(SelectKRName).GetComponent<btnControl>().CountChildKR();
             }
@@ -1369,11 +1369,12 @@ public class TouchControl : MonoBehaviour {
  
     /// <summary>
     /// Re-lays out the description text when the visible label width changes, for example after
-    /// rotation. It does nothing until a point has been selected (SelectKHNum 0).
+    /// rotation. It does nothing until a point has been selected (SelectKHNum 0), nor while another
+    /// region is listed.
     /// </summary>
     void SetOrientationText()
     {
-        if (SelectKHNum == 0) return;
+        if (SelectKHNum == 0 || khClick.tempKRName != SelectKRName) return;
         if(LanguageSet.Language == "Kor")
         {
             if (tempTextWidth != Kr_01Location2.GetComponent<UILabel>().width)
@@ -1458,7 +1459,7 @@ public class TouchControl : MonoBehaviour {
         // rebuilt after a short delay.
         if (ScreenWidth != TopBar.width )
         {
-            if (KHUIGrid.transform.FindChild(SelectKHNum.ToString() + "(Clone)"))
+            if (khClick.tempKRName == SelectKRName && KHUIGrid.transform.FindChild(SelectKHNum.ToString() + "(Clone)"))
             {
                 StartCoroutine(WaitTextContent());
             }

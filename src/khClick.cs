@@ -57,7 +57,6 @@ public class khClick : MonoBehaviour
 	public void Click ()
 	{
 		TouchControl.KHDirection = "R";
-		TouchControl.OnlyJmsKh = OnlyJms;
 		// A point shown on only one model swaps the body model and moves the search root to match,
 		// before Focusing looks the point up.
 		if (OnlyJms && TouchControl.Jessi){
@@ -82,6 +81,7 @@ public class khClick : MonoBehaviour
 	/// </summary>
 	public void KHPointSet ()
 	{
+		TouchControl.OnlyJmsKh = OnlyJms;
 		for (int i=0; i<TouchControl.oneThis.KHColor.Length; i++) {
 			if (!TouchControl.oneThis.Lite) {
 				TouchControl.oneThis.KHColor [i].color = TouchControl.oneThis.OffColor [i];

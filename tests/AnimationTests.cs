@@ -43,6 +43,12 @@ public class AnimationTests
         viewer.Run("wait 2.8");
         Assert.Equal(0, Viewer.Get<WaypointManage>("/Waypoints1/EX-HN").TweenPartNum);
         Assert.True(first.position.y > end.y && first.position.y < step.y);
+
+        // A restart mid-move: the new move replaces the running one, the trail waits and the steps run to point 6.
+        viewer.Run("click \"/UI Root/Restart\"", "wait 2.2");
+        Assert.False(first.GetComponent<TrailRenderer>().enabled);
+        viewer.Run("wait 0.8");
+        Assert.Equal(end, first.position);
     }
 
     [Fact]

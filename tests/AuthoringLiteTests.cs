@@ -114,6 +114,10 @@ public sealed class AuthoringLiteTests : IDisposable
         Vector3 p = Camera.main.WorldToScreenPoint(Viewer.Find(James + "EX-HN/R/10").transform.position);
         viewer.Run(FormattableString.Invariant($"tap {p.x} {p.y}"));
         Assert.Same(Viewer.Find("/Model"), TouchControl.oneThis.tCollider);
+        p = Camera.main.WorldToScreenPoint(Viewer.Find(James + "EX-HN/R/8").transform.position);
+        viewer.Run(FormattableString.Invariant($"tap {p.x} {p.y}"));
+        Assert.Same(Viewer.Find(James + "EX-HN/R/8"), TouchControl.oneThis.tCollider);
+        Assert.Equal(0, Viewer.Find("/UI Root/TouchedBtns/Grid").transform.childCount);
 
         Run(viewer, Select("EX-HN", 3));
         Transform grid = Viewer.Find(Grid).transform;

@@ -102,6 +102,8 @@ public class CameraLayoutTests
         viewer.Run("orient Unknown");
         Assert.Equal(1, scaler.matchWidthOrHeight);
         Assert.Equal("Landscape", Viewer.Get<UILabel>("/UI Root/Layout/Orientation").text);
+        viewer.Run("size 1080 2340", "wait 0.3");
+        Assert.Equal("Shangyingxiang (EX-HN8, Upper Welcome Fragrance)", Viewer.Get<UILabel>(Title).text);
     }
 
     [Fact]
@@ -119,6 +121,13 @@ public class CameraLayoutTests
         scroll.localPosition = new Vector3(0, 80, 0);
         viewer.Run("wait 0.2");
         Assert.Equal(new Vector3(0, 80, 0), scroll.localPosition);
+
+        // While another region is listed the text waits; it is rewrapped when its region is listed again.
+        viewer.Run("click \"" + Grid + "1(Clone)\"", "wait 0.7", "click \"/UI Root/TabMenu/EX-B\"", "orient Portrait", "wait 0.3");
+        Assert.Equal("사신총 (四神聰, EX-HN1)", TouchControl.oneThis.TitleKorUl.GetComponent<UILabel>().text);
+        Assert.DoesNotContain("\n", Text("Kor"));
+        viewer.Run("click \"/UI Root/TabMenu/EX-HN\"");
+        Assert.Contains("\n", Text("Kor"));
     }
 
     [Fact]

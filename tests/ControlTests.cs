@@ -36,13 +36,15 @@ public class ControlTests
         viewer.Run("click \"/UI Root/TabMenu/EX-UE\"", "click \"" + Grid + "2(Clone)\"", JamesBtn);
         Assert.True(Active("/James") && !Active("/Jessi") && Active("/UI Root/RightBack/01_JamesBtn"));
         Assert.Same(Viewer.Find("/James/Extra Meridian/EX-UE/R/2"), TouchControl.oneThis.tCollider);
+        viewer.Run("click \"/UI Root/History/Undo\"", JamesBtn);
+        Assert.True(Active("/Jessi") && !Active("/James"));
     }
 
     [Fact]
     public void Skin_buttons_set_the_shown_models_flags_swap_the_shaders_and_a_new_focus_reapplies_them()
     {
         Viewer viewer = new Viewer();
-        viewer.Run("click \"/UI Root/TabMenu/EX-HN\"", "click \"" + Grid + "5(Clone)\"", "click \"/UI Root/Skin/AlphaOnR\"");
+        viewer.Run("click \"/UI Root/Skin/AlphaOnR\"", "click \"/UI Root/TabMenu/EX-HN\"", "click \"" + Grid + "5(Clone)\"");
         Assert.True(TouchControl.oneThis.BodyRSkinOff);
         Assert.Equal("Transparent/Diffuse", ShaderOf("/James/Skin/SkinR"));
         Assert.Equal("Transparent/Diffuse", ShaderOf("/Jessi/Skin/SkinR", 1));

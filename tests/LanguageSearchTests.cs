@@ -59,6 +59,9 @@ public class LanguageSearchTests
         Assert.Equal("EX-HN3", Viewer.Get<UILabel>(Grid + "3(Clone)/EX-HN3").text);
         Assert.Equal("Head & Neck", Viewer.Get<UILabel>("/UI Root/SubMenu/SubTitle/Label").text);
         Assert.Equal(0f, Viewer.Get<UILabel>(Grid + "8(Clone)/EX-HN8").floatSpacingX);
+        viewer.Run("click \"" + Grid + "5(Clone)\"");
+        Assert.Equal(0.5f, Alpha("/James/Tag/Eng/EX-HN3"));
+        Assert.Equal(1f, Alpha("/James/Tag/Eng/EX-HN5"));
 
         // EX-HN10 has no character part: its heading hides. Labels 140..159 wide are tightened.
         viewer.Run("click \"" + Grid + "10(Clone)\"", "wait 0.7", "click \"/UI Root/TopBar/Chn\"");

@@ -118,6 +118,12 @@ public class SelectionTests
         viewer.Run("click \"/UI Root/TabMenu/EX-CA\"");
         Tap(viewer, James + "EX-CA/R/1");
         Assert.Same(Viewer.Find(James + "EX-HN/L/5"), TouchControl.oneThis.tCollider);
+
+        // The region that another tab listed is re-listed before the tapped point's cell is used.
+        viewer.Run("wait 1");
+        Tap(viewer, James + "EX-HN/R/1");
+        Assert.Same(Viewer.Find(James + "EX-HN/R/1"), TouchControl.oneThis.tCollider);
+        Assert.Equal("MenuSub_On", Viewer.Get<UISprite>(Grid + "1(Clone)").spriteName);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for iTween (own code, not iTween's): Hash builds an argument table; MoveTo adds a component
 // that moves the object linearly to a world position over "time" seconds, then sets the
-// exact position, removes itself and sends "oncomplete"; Stop cancels every move on an object.
+// exact position, removes itself and sends "oncomplete"; a new move replaces the one running on
+// the object; Stop cancels every move on an object.
 using System.Collections;
 using UnityEngine;
 
@@ -20,6 +21,7 @@ public class iTween : MonoBehaviour
 
     public static void MoveTo(GameObject target, Hashtable args)
     {
+        Stop(target);
         iTween tw = target.AddComponent<iTween>();
         tw.to = target.transform.position;
         foreach (DictionaryEntry e in args)
