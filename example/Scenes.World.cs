@@ -199,7 +199,7 @@ public static partial class Scenes
     }
 
     /// <summary>Waypoints1 (James) or Waypoints2 (Jessi): per region two groups of one mover each, with paths of 11 points
-    /// (the last move a chain starts is stopped at once, so a mover runs 0, 2, 4, 6 and loops from 6 back to 2).</summary>
+    /// (a mover runs 0, 2, 4, 6, 8 and loops from 8 back to 2).</summary>
     static GameObject Waypoints(string name, GameObject paths, float height)
     {
         GameObject root = Go(name);

@@ -15,9 +15,8 @@ public class ColorCon : MonoBehaviour {
 
             cnt = gameObject.GetComponent<MeshRenderer>().materials[i].name.Split('_').Length;
 
-            // A name with no underscore splits into one part, making cnt - 2 equal -1 and
-            // throwing.
-            if (gameObject.GetComponent<MeshRenderer>().materials[i].name.Split('_')[cnt - 2] == "wh")             
+            // A name with no underscore splits into one part and is not a "wh" material.
+            if (cnt > 1 && gameObject.GetComponent<MeshRenderer>().materials[i].name.Split('_')[cnt - 2] == "wh")             
                 gameObject.GetComponent<MeshRenderer>().materials[i].color = Color.white;            
         }		
 	}

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Xml;
 using System;
 using System.IO;
+using System.Globalization;
 
 public class CreateText : MonoBehaviour 
 {
@@ -127,19 +128,19 @@ public class CreateText : MonoBehaviour
         if (findNode == true)
         {
             XmlNode EulerAngleNode = khNode.FirstChild;
-            // ToString uses the current culture, so the decimal separator can vary with device
-            // locale.
-            EulerAngleNode.FirstChild.InnerText = editing_khEulerAngles.x.ToString();
-            EulerAngleNode.ChildNodes.Item(1).InnerText = editing_khEulerAngles.y.ToString();
-            EulerAngleNode.LastChild.InnerText = editing_khEulerAngles.z.ToString();
+            // Numbers are written and read in the invariant culture, so a file reads the same on
+            // every device locale.
+            EulerAngleNode.FirstChild.InnerText = editing_khEulerAngles.x.ToString(CultureInfo.InvariantCulture);
+            EulerAngleNode.ChildNodes.Item(1).InnerText = editing_khEulerAngles.y.ToString(CultureInfo.InvariantCulture);
+            EulerAngleNode.LastChild.InnerText = editing_khEulerAngles.z.ToString(CultureInfo.InvariantCulture);
 
             XmlNode PositionOffsetNode = khNode.ChildNodes.Item(1);
-            PositionOffsetNode.FirstChild.InnerText = editing_khPositionOffset.x.ToString();
-            PositionOffsetNode.ChildNodes.Item(1).InnerText = editing_khPositionOffset.y.ToString();
-            PositionOffsetNode.LastChild.InnerText = editing_khPositionOffset.z.ToString();
+            PositionOffsetNode.FirstChild.InnerText = editing_khPositionOffset.x.ToString(CultureInfo.InvariantCulture);
+            PositionOffsetNode.ChildNodes.Item(1).InnerText = editing_khPositionOffset.y.ToString(CultureInfo.InvariantCulture);
+            PositionOffsetNode.LastChild.InnerText = editing_khPositionOffset.z.ToString(CultureInfo.InvariantCulture);
 
             XmlNode FieldOfViewNode = khNode.ChildNodes.Item(2);
-            FieldOfViewNode.ChildNodes.Item(0).InnerText = editing_FieldOfView.ToString();
+            FieldOfViewNode.ChildNodes.Item(0).InnerText = editing_FieldOfView.ToString(CultureInfo.InvariantCulture);
         }
 
         else
@@ -148,37 +149,37 @@ public class CreateText : MonoBehaviour
             khNode.AppendChild(EulerAngleNode);
 
             XmlElement EulerAngleX = doc.CreateElement("x");
-            EulerAngleX.InnerText = editing_khEulerAngles.x.ToString();
+            EulerAngleX.InnerText = editing_khEulerAngles.x.ToString(CultureInfo.InvariantCulture);
             EulerAngleNode.AppendChild(EulerAngleX);
 
             EulerAngleX = doc.CreateElement("y");
-            EulerAngleX.InnerText = editing_khEulerAngles.y.ToString();
+            EulerAngleX.InnerText = editing_khEulerAngles.y.ToString(CultureInfo.InvariantCulture);
             EulerAngleNode.AppendChild(EulerAngleX);
 
             EulerAngleX = doc.CreateElement("z");
-            EulerAngleX.InnerText = editing_khEulerAngles.z.ToString();
+            EulerAngleX.InnerText = editing_khEulerAngles.z.ToString(CultureInfo.InvariantCulture);
             EulerAngleNode.AppendChild(EulerAngleX);
 
             XmlNode PositionOffsetNode = doc.CreateNode(XmlNodeType.Element, "positionOffset", "");
             khNode.AppendChild(PositionOffsetNode);
 
             XmlElement PositionOffsetX = doc.CreateElement("x");
-            PositionOffsetX.InnerText = editing_khPositionOffset.x.ToString();
+            PositionOffsetX.InnerText = editing_khPositionOffset.x.ToString(CultureInfo.InvariantCulture);
             PositionOffsetNode.AppendChild(PositionOffsetX);
 
             PositionOffsetX = doc.CreateElement("y");
-            PositionOffsetX.InnerText = editing_khPositionOffset.y.ToString();
+            PositionOffsetX.InnerText = editing_khPositionOffset.y.ToString(CultureInfo.InvariantCulture);
             PositionOffsetNode.AppendChild(PositionOffsetX);
 
             PositionOffsetX = doc.CreateElement("z");
-            PositionOffsetX.InnerText = editing_khPositionOffset.z.ToString();
+            PositionOffsetX.InnerText = editing_khPositionOffset.z.ToString(CultureInfo.InvariantCulture);
             PositionOffsetNode.AppendChild(PositionOffsetX);
 
             XmlNode FieldOfViewNode = doc.CreateNode(XmlNodeType.Element, "FieldOfView", "");
             khNode.AppendChild(FieldOfViewNode);
 
             XmlElement FieldOfViewX = doc.CreateElement("FOV");
-            FieldOfViewX.InnerText = editing_FieldOfView.ToString();
+            FieldOfViewX.InnerText = editing_FieldOfView.ToString(CultureInfo.InvariantCulture);
             FieldOfViewNode.AppendChild(FieldOfViewX);
         }
 
@@ -244,15 +245,15 @@ public class CreateText : MonoBehaviour
         khNode.AppendChild(EulerAngleNode);
 
         XmlElement EulerAngleX = doc.CreateElement("x");
-        EulerAngleX.InnerText = t.eulerAngles.x.ToString();
+        EulerAngleX.InnerText = t.eulerAngles.x.ToString(CultureInfo.InvariantCulture);
         EulerAngleNode.AppendChild(EulerAngleX);
 
         EulerAngleX = doc.CreateElement("y");
-        EulerAngleX.InnerText = t.eulerAngles.y.ToString();
+        EulerAngleX.InnerText = t.eulerAngles.y.ToString(CultureInfo.InvariantCulture);
         EulerAngleNode.AppendChild(EulerAngleX);
 
         EulerAngleX = doc.CreateElement("z");
-        EulerAngleX.InnerText = t.eulerAngles.z.ToString();
+        EulerAngleX.InnerText = t.eulerAngles.z.ToString(CultureInfo.InvariantCulture);
         EulerAngleNode.AppendChild(EulerAngleX);
 
         XmlNode PositionOffsetNode = doc.CreateNode(XmlNodeType.Element, "positionOffset", "");
@@ -274,7 +275,7 @@ public class CreateText : MonoBehaviour
         khNode.AppendChild(FieldOfViewNode);
 
         XmlElement FieldOfViewX = doc.CreateElement("FOV");
-        FieldOfViewX.InnerText = TouchControl.oneThis.tCollider.GetComponent<KyungHyulPointB>().FOV.ToString();
+        FieldOfViewX.InnerText = TouchControl.oneThis.tCollider.GetComponent<KyungHyulPointB>().FOV.ToString(CultureInfo.InvariantCulture);
         FieldOfViewNode.AppendChild(FieldOfViewX);
 
         doc.Save(Application.dataPath + "/Resources/" + fileName);
@@ -334,9 +335,9 @@ public class CreateText : MonoBehaviour
         else
             vec3Node = khNode.ChildNodes.Item(1);
 
-        float x = System.Convert.ToSingle(vec3Node.FirstChild.InnerText);
-        float y = System.Convert.ToSingle(vec3Node.ChildNodes.Item(1).InnerText);
-        float z = System.Convert.ToSingle(vec3Node.LastChild.InnerText);
+        float x = System.Convert.ToSingle(vec3Node.FirstChild.InnerText, CultureInfo.InvariantCulture);
+        float y = System.Convert.ToSingle(vec3Node.ChildNodes.Item(1).InnerText, CultureInfo.InvariantCulture);
+        float z = System.Convert.ToSingle(vec3Node.LastChild.InnerText, CultureInfo.InvariantCulture);
 
         return new Vector3(x, y, z);
     }
@@ -388,7 +389,7 @@ public class CreateText : MonoBehaviour
         }
 
         XmlNode FloatNode = khNode.ChildNodes.Item(2);
-        float x = System.Convert.ToSingle(FloatNode.ChildNodes.Item(0).InnerText);
+        float x = System.Convert.ToSingle(FloatNode.ChildNodes.Item(0).InnerText, CultureInfo.InvariantCulture);
 
         return x;
     }

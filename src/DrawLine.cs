@@ -29,7 +29,8 @@ public class DrawLine : MonoBehaviour {
 
     Color tempColor;
 
-    void Start() {
+    // Also runs on each later enable, to rebuild the line that OnDisable destroyed.
+    void OnEnable() {
         DefalutDrawSetting();
     }
 
@@ -125,11 +126,12 @@ public class DrawLine : MonoBehaviour {
     public void ResetLine()
     {
 
-        // Clears the old colours before the line object is rebuilt.
+        // Clears the old colours and destroys the old line before it is rebuilt.
         for (int i = 0; i < lineColors.Length-1; i++) // 이전 Line 제거
         {
             line.SetColor(Color.clear, i);
         }
+        VectorLine.Destroy(ref line);
 
         lineIndex = 0;
         DefalutDrawSetting(); // 초기화
@@ -289,7 +291,7 @@ public class DrawLine : MonoBehaviour {
 
     void OnDisable()
     {
-        // The static line is destroyed here; Start must run again to rebuild it.
+        // The static line is destroyed here; OnEnable rebuilds it.
         VectorLine.Destroy(ref line);
     }
 }

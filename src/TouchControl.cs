@@ -706,11 +706,11 @@ public class TouchControl : MonoBehaviour {
                     }
                 }
             }
-            // Restores the shared point materials to full-opacity defaults, whatever the Lite
-            // setting.
+            // Restores the shared point materials to their start colours, with the Lite alpha in
+            // Lite builds as Awake sets them.
             for (int a = 0; a < KHColor.Length; a++)
             {
-                KHColor[a].color = DefaultColor[a];
+                KHColor[a].color = Lite ? new Color(DefaultColor[a].r, DefaultColor[a].g, DefaultColor[a].b, 50 / 255f) : DefaultColor[a];
             }
         }
     }
@@ -1020,8 +1020,9 @@ public class TouchControl : MonoBehaviour {
             StartCoroutine(SmoothMove(tCollider.transform.position, Quaternion.Euler(oY, oX, oZ), KHCollider.pOffset, KHCollider.FOV));
         }
         
-        // This loop runs even when KHCollider is null and needs KHCollider to be set. In Lite
-        // builds, LiteRulers must be at least as long as ActiveRulers.
+        // Rulers are shown only for a point. In Lite builds, LiteRulers must be at least as long as
+        // ActiveRulers.
+        if (KHCollider != null)
         for (int a = 0; a < KHCollider.ActiveRulers.Length; a++)
         {
             if (!Lite)

@@ -66,9 +66,9 @@ public class WaypointMove : MonoBehaviour {
             // of the path is reached.
             currentWaypoint += 2;
         }
-
-        if (currentWaypoint >= path.Length - 2)
+        else if (currentWaypoint >= path.Length - 2)
         {
+            // Reached on the call that follows the last move, so that move is travelled in full.
             // The wait is 100 fixed steps. With the default 0.02 s step that is 2 s before the
             // next group starts.
             StartCoroutine(TweenEnd(100*Time.fixedDeltaTime));

@@ -24,30 +24,30 @@ public class AnimationTests
         Viewer viewer = Selected();
         viewer.Run("click \"/UI Root/Restart\"");
         Transform first = Viewer.Find("/Waypoints1/EX-HN/Group1/Mover").transform, second = Viewer.Find("/Waypoints1/EX-HN/Group2/Mover").transform;
-        Vector3 start = PathPoint("Waypoints1_EX-HN_1", 0), step = PathPoint("Waypoints1_EX-HN_1", 2), end = PathPoint("Waypoints1_EX-HN_1", 6);
+        Vector3 start = PathPoint("Waypoints1_EX-HN_1", 0), step = PathPoint("Waypoints1_EX-HN_1", 2), end = PathPoint("Waypoints1_EX-HN_1", 8);
         Assert.Equal(start, first.position);
         viewer.Run("wait 1.9");
         Assert.False(Viewer.Find("/Waypoints1/EX-HN").activeSelf);
         viewer.Run("wait 0.3");
         Assert.True(first.position.y < start.y && first.position.y > step.y);
         Assert.False(first.GetComponent<TrailRenderer>().enabled);
-        // Three steps of 0.25 s to point 6; the move to point 8 is stopped as it starts.
+        // Four steps of 0.25 s to point 8, the last one travelled in full.
         viewer.Run("wait 1");
         Assert.Equal(end, first.position);
         Assert.True(first.GetComponent<TrailRenderer>().enabled);
         Assert.Equal(PathPoint("Waypoints1_EX-HN_2", 0), second.position);
-        viewer.Run("wait 1.8");
+        viewer.Run("wait 2.1");
         Assert.False(first.GetComponent<TrailRenderer>().enabled);
         Assert.True(second.position.y < PathPoint("Waypoints1_EX-HN_2", 0).y);
         Assert.Equal(1, Viewer.Get<WaypointManage>("/Waypoints1/EX-HN").TweenPartNum);
-        viewer.Run("wait 2.8");
+        viewer.Run("wait 2.85");
         Assert.Equal(0, Viewer.Get<WaypointManage>("/Waypoints1/EX-HN").TweenPartNum);
         Assert.True(first.position.y > end.y && first.position.y < step.y);
 
-        // A restart mid-move: the new move replaces the running one, the trail waits and the steps run to point 6.
+        // A restart mid-move: the new move replaces the running one, the trail waits and the steps run to point 8.
         viewer.Run("click \"/UI Root/Restart\"", "wait 2.2");
         Assert.False(first.GetComponent<TrailRenderer>().enabled);
-        viewer.Run("wait 0.8");
+        viewer.Run("wait 1");
         Assert.Equal(end, first.position);
     }
 

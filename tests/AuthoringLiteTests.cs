@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -53,8 +54,8 @@ public sealed class AuthoringLiteTests : IDisposable
         Assert.Equal(new[] { "EX-HN_R_3" }, root.ChildNodes.Cast<XmlNode>().Select(n => n.Name));
         Assert.NotEqual(180f, Camera.main.transform.eulerAngles.y, 1);
         Assert.NotEqual(10f, Camera.main.fieldOfView, 1);
-        Assert.Equal(Camera.main.transform.eulerAngles.y.ToString(), root["EX-HN_R_3"]["eulerAngles"]["y"].InnerText);
-        Assert.Equal(Camera.main.fieldOfView.ToString(), root["EX-HN_R_3"]["FieldOfView"]["FOV"].InnerText);
+        Assert.Equal(Camera.main.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture), root["EX-HN_R_3"]["eulerAngles"]["y"].InnerText);
+        Assert.Equal(Camera.main.fieldOfView.ToString(CultureInfo.InvariantCulture), root["EX-HN_R_3"]["FieldOfView"]["FOV"].InnerText);
 
         Run(viewer, "click \"/UI Root/RightBack/01_JamesBtn\"\nwait 0.7\nclick \"/UI Root/Save\"");
         Assert.Equal("10", Views("khCameraData2.xml")["EX-HN_R_3"]["FieldOfView"]["FOV"].InnerText);
@@ -67,10 +68,16 @@ public sealed class AuthoringLiteTests : IDisposable
         Viewer viewer = Authoring();
         Run(viewer, Select("EX-HN", 5) + "\nclick \"" + James + "EX-HN/R/5\" LoadFromXml");
         XmlElement view = Views("khCameraData.xml")["EX-HN_R_5"];
-        Assert.Equal(249.9f, float.Parse(view["eulerAngles"]["y"].InnerText), 1);
+        Assert.Equal(249.9f, float.Parse(view["eulerAngles"]["y"].InnerText, CultureInfo.InvariantCulture), 1);
         Assert.Equal("0", view["positionOffset"]["x"].InnerText);
         Assert.Equal("12", view["FieldOfView"]["FOV"].InnerText);
         Assert.Equal(new Vector3(0, 235, 0), Viewer.Get<KyungHyulPointB>(James + "EX-HN/R/5").eulerAngles);
+        // A stored view reads the same under a locale with a decimal comma.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { viewer.Run("click \"" + James + "EX-HN/R/5\" LoadFromXml"); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(249.9f, Viewer.Get<KyungHyulPointB>(James + "EX-HN/R/5").eulerAngles.y, 1);
 
         Run(viewer, Select("EX-HN", 3) + "\ndrag 40 0\npinch 20\nwait 0.5\nclick \"/UI Root/Save\"");
         viewer.Run("click \"" + James + "EX-HN/R/3\" LoadFromXml");
