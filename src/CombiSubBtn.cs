@@ -87,8 +87,8 @@ public class CombiSubBtn : MonoBehaviour {
     {
         float t = Mathf.PingPong(Time.time * 6.0f, 4.0f);
         
-        foreach(GameObject A in CombiObjs)
-            A.GetComponent<Renderer>().material.SetFloat("_RimPower", t);
+        foreach(GameObject CombiObj in CombiObjs)
+            CombiObj.GetComponent<Renderer>().material.SetFloat("_RimPower", t);
 	}
 
     void OnClick()

@@ -27,14 +27,14 @@ public class DrawLine : MonoBehaviour {
     public Color BlackColor;
     public UISprite Red, Blue, Black;
 
-    Color tempColor;
+    Color penColor;
 
     // Also runs on each later enable, to rebuild the line that OnDisable destroyed.
     void OnEnable() {
-        DefalutDrawSetting();
+        DefaultDrawSetting();
     }
 
-    void DefalutDrawSetting()
+    void DefaultDrawSetting()
     {
         linePoints = new Vector2[maxPoints];
         // A continuous line of N points has N-1 segments, so 1000 points give 999 segment colours.
@@ -134,14 +134,14 @@ public class DrawLine : MonoBehaviour {
         VectorLine.Destroy(ref line);
 
         lineIndex = 0;
-        DefalutDrawSetting(); // 초기화
+        DefaultDrawSetting(); // 초기화
 
         // A fresh line starts drawing at segment 1, and the rest get the last chosen pen colour.
         line.maxDrawIndex = 1; // Draw 했을 때 위에 올라오던 Point Overwrite 문제 해결 (20161115)
 
         for (int i = line.maxDrawIndex; i < lineColors.Length - 1; i++) // Draw 했을 때 위에 올라오던 Point Overwrite 문제 해결 (20161115)
         {
-            line.SetColor( tempColor, i);
+            line.SetColor( penColor, i);
         }
 
 
@@ -162,7 +162,7 @@ public class DrawLine : MonoBehaviour {
             line.SetColor(Color.red, i);
         }
 
-        tempColor = Color.red;
+        penColor = Color.red;
     }
     public void LineColorSetBlue()
     {
@@ -176,7 +176,7 @@ public class DrawLine : MonoBehaviour {
             line.SetColor(Color.blue, i);
         }
 
-        tempColor = Color.blue;
+        penColor = Color.blue;
     }
     public void LineColorSetBlack()
     {
@@ -190,7 +190,7 @@ public class DrawLine : MonoBehaviour {
             line.SetColor(BlackColor, i);
         }
 
-        tempColor = BlackColor;
+        penColor = BlackColor;
     }
 
     void Update () {

@@ -147,7 +147,7 @@ public class LanguageSet : MonoBehaviour {
 		TagSet();
 		TapButtonSet ();
 		SubBtnSet ();
-		SebMenuTitleSet ();
+		SubMenuTitleSet ();
 
 		TouchedBtnSet (Language);
 
@@ -210,7 +210,7 @@ public class LanguageSet : MonoBehaviour {
 		TagSet();
 		TapButtonSet ();
 		SubBtnSet ();
-		SebMenuTitleSet ();
+		SubMenuTitleSet ();
 		
 		TouchedBtnSet (Language);
 
@@ -279,7 +279,7 @@ public class LanguageSet : MonoBehaviour {
 		TagSet();
 		TapButtonSet ();
 		SubBtnSet ();
-		SebMenuTitleSet ();
+		SubMenuTitleSet ();
 		
 		TouchedBtnSet (Language);
 
@@ -349,7 +349,7 @@ public class LanguageSet : MonoBehaviour {
 	}
 
 	// Set the Title of the Sub Menu Bar
-	private void SebMenuTitleSet()
+	private void SubMenuTitleSet()
 	{
 		// With no point chosen yet there is no matching tab to read the subtitle from, so the
 		// title is left as it is.

@@ -22,13 +22,13 @@ public class SearchBtn : MonoBehaviour {
 		// Each line of Keywords lists the point name first, then its aliases, separated by '$'.
 		string[] Lines = KeyWordsfile.text.Split('\n');
 
-		string AA = gameObject.name;
+		string KeyWord = gameObject.name;
 
 		for(int i = 0; i < Lines.Length; i++ )
 		{
 			for(int j = 0; j < Lines[i].Split('$').Length; j++)
 			{
-				if(AA == Lines[i].Split('$')[j])
+				if(KeyWord == Lines[i].Split('$')[j])
 				{
 					// Every match triggers a selection, so a name on several lines selects each in
 					// turn.
@@ -58,11 +58,11 @@ public class SearchBtn : MonoBehaviour {
 			PartName = "EX-Fo";
 
 		// Refreshing the tab first makes sure its point buttons exist under KHUIGrid.
-		btnControl[] dummy = GameObject.Find ("TabMenu").transform.FindChild (PartName).GetComponents<btnControl> ();
+		btnControl[] TabBtns = GameObject.Find ("TabMenu").transform.FindChild (PartName).GetComponents<btnControl> ();
 
-		for (int i = 0; i < dummy.Length; i++)
+		for (int i = 0; i < TabBtns.Length; i++)
 		{
-			dummy [i].CountChildKR ();
+			TabBtns [i].CountChildKR ();
 		}
 
 		KHPNumB = new StringBuilder ();

@@ -107,13 +107,13 @@ public class SearchText : MonoBehaviour {
 					if (listB [i] == string.Empty)
 						break;
 
-					GameObject dummy;
-					dummy = NGUITools.AddChild (root, item);
+					GameObject ResultItem;
+					ResultItem = NGUITools.AddChild (root, item);
 					root.GetComponent<UIGrid> ().Reposition ();
 					root.transform.parent.GetComponent<UIScrollView>().ResetPosition(); 
-					dummy.name = listB [i];
+					ResultItem.name = listB [i];
 
-					dummy.transform.GetChild (0).GetComponent<UILabel> ().text = ExtraLabel(listB [i]);
+					ResultItem.transform.GetChild (0).GetComponent<UILabel> ().text = ExtraLabel(listB [i]);
 				}
 			}
 		}
@@ -259,19 +259,19 @@ public class SearchText : MonoBehaviour {
 	{
 		etb2 = new StringBuilder ();
 
-		int A = 0;
+		int OtherCount = 0;
 
 		for (int i = 0; i < relationName.Split ('$').Length; i++) {
 			if (SearchedName != relationName.Split ('$') [i] &&
-				A < relationName.Split ('$').Length-2) {
+				OtherCount < relationName.Split ('$').Length-2) {
 				etb2.Append (relationName.Split ('$') [i]);
 				etb2.Append (", ");
 				} 
 			else if (SearchedName != relationName.Split ('$') [i] &&
-				A == relationName.Split ('$').Length-2) {
+				OtherCount == relationName.Split ('$').Length-2) {
 				etb2.Append (relationName.Split ('$') [i]);
 				}
-			if (SearchedName != relationName.Split ('$') [i]) A += 1;
+			if (SearchedName != relationName.Split ('$') [i]) OtherCount += 1;
 			}
 		return etb2.ToString();
 	}

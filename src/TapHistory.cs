@@ -34,10 +34,10 @@ public class TapHistory : MonoBehaviour {
 		// Point objects in the grid carry the "(Clone)" suffix, so it is added before the lookup.
 		CurKH.Append(KHList [KHList.Count - 1 - Order].Split('$') [2]).Append("(Clone)") ;
 
-		string text3 = CurKH.ToString();
+		string PointName = CurKH.ToString();
 
 		TouchControl.oneThis.TabMenu.transform.FindChild (khClick.CurKRName).GetComponent <btnControl>().CountChildKR ();
-		TouchControl.oneThis.KHUIGrid.transform.FindChild (text3).GetComponent <khClick>().KHPointSet ();
+		TouchControl.oneThis.KHUIGrid.transform.FindChild (PointName).GetComponent <khClick>().KHPointSet ();
 
 
 	}
@@ -58,12 +58,12 @@ public class TapHistory : MonoBehaviour {
 
 		CurKH.Append(KHList [KHList.Count - 1 - Order].Split('$') [2]).Append("(Clone)");
 
-		string text3 = CurKH.ToString();
+		string PointName = CurKH.ToString();
 
 
 		TouchControl.oneThis.TabMenu.transform.FindChild (khClick.CurKRName).
 		GetComponent <btnControl>().CountChildKR ();
-		TouchControl.oneThis.KHUIGrid.transform.FindChild (text3).GetComponent <khClick>().KHPointSet ();
+		TouchControl.oneThis.KHUIGrid.transform.FindChild (PointName).GetComponent <khClick>().KHPointSet ();
 
 	}
 }

@@ -221,7 +221,7 @@ public class TouchControl : MonoBehaviour {
     bool b1;
     public UILabel TestLogLabel;
     Vector3 ResetPositionValue;
-    bool isSmoothMoveing;
+    bool isSmoothMoving;
 
     /// <summary>
     /// Sets starting colours on the shared point materials and on every "EXMP" point renderer.
@@ -1522,16 +1522,16 @@ public class TouchControl : MonoBehaviour {
                 EscapesCamera = false;
             }
         }
-        // Re-centres on the current selection with the pan cleared. isSmoothMoveing prevents a new
+        // Re-centres on the current selection with the pan cleared. isSmoothMoving prevents a new
         // move from starting every frame while one is running.
-        if (EscapesCamera && !isSmoothMoveing)
+        if (EscapesCamera && !isSmoothMoving)
         {
             StartCoroutine(SmoothMove(tCollider.transform.position, Quaternion.Euler(oY, oX, oZ), Vector3.zero, Camera.main.fieldOfView));
         }
 
 		// While SmoothMove runs it owns oRotation. Otherwise the rotation is rebuilt from the
 		// angles each frame.
-		if(!isSmoothMoveing)
+		if(!isSmoothMoving)
             oRotation = Quaternion.Euler(oY, oX, oZ);
         //Rotation
         OrbitObj.transform.rotation = oRotation;
@@ -1542,15 +1542,15 @@ public class TouchControl : MonoBehaviour {
         CameraOrbit.transform.position = oPosition + oRotation * MovePosition;
 
         // Rim power swings between 0 and 4 and back every 8/9 s, giving the pulsing highlight.
-        float freq = Mathf.PingPong(Time.time*9, 4);
-        TwinkleR.GetChild(0).GetComponent<Renderer>().material.SetFloat("_RimPower", freq);
-        TwinkleL.GetChild(0).GetComponent<Renderer>().material.SetFloat("_RimPower", freq);
+        float rimPower = Mathf.PingPong(Time.time*9, 4);
+        TwinkleR.GetChild(0).GetComponent<Renderer>().material.SetFloat("_RimPower", rimPower);
+        TwinkleL.GetChild(0).GetComponent<Renderer>().material.SetFloat("_RimPower", rimPower);
         // Pulses one extra twinkle per child of the selection. The twinkle parents must have more
         // children than the selection.
         for (int a = 0; a < tCollider.transform.childCount; a++)
         {
-            TwinkleR.GetChild(a+1).GetComponent<Renderer>().material.SetFloat("_RimPower", freq);
-            TwinkleL.GetChild(a+1).GetComponent<Renderer>().material.SetFloat("_RimPower", freq);
+            TwinkleR.GetChild(a+1).GetComponent<Renderer>().material.SetFloat("_RimPower", rimPower);
+            TwinkleL.GetChild(a+1).GetComponent<Renderer>().material.SetFloat("_RimPower", rimPower);
         }
     }
     /// <summary>
@@ -1575,7 +1575,7 @@ public class TouchControl : MonoBehaviour {
     /// </summary>
     IEnumerator SmoothMove(Vector3 toPosition, Quaternion toRotation, Vector3 toMovePosition, float toFOV)
     {
-        isSmoothMoveing = true;
+        isSmoothMoving = true;
         Vector3 fromPosition = CameraTarget.position;
         Quaternion fromRotation = oRotation;
         Vector3 fromMovePosition = MovePosition;
@@ -1601,7 +1601,7 @@ public class TouchControl : MonoBehaviour {
         CameraTarget.position = toPosition;
         oRotation = toRotation;
         MovePosition = toMovePosition;
-        isSmoothMoveing = false;
+        isSmoothMoving = false;
 
     }
 }

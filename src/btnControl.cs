@@ -358,15 +358,15 @@ public class btnControl : MonoBehaviour
         }
         else if (LanguageSet.Language == "Eng")
         {
-            StringBuilder KoreanSB = new StringBuilder();
+            StringBuilder EnglishSB = new StringBuilder();
             if (KRName == "EX-HN")
             {
                 SubTitleLabel.text = "Head & Neck";
             }
             else if (KRName == "EX-CA")
             {
-                KoreanSB.Append("Chest &").AppendLine().Append("Abdomen");
-                SubTitleLabel.text = KoreanSB.ToString();
+                EnglishSB.Append("Chest &").AppendLine().Append("Abdomen");
+                SubTitleLabel.text = EnglishSB.ToString();
                 // The two-line English titles are shifted left by 3.5 to fit beside the sprite.
                 SubTitleLabel.transform.localPosition = new Vector3(-3.5f, 1, 0);
             }
@@ -376,14 +376,14 @@ public class btnControl : MonoBehaviour
             }
             else if (KRName == "EX-UE")
             {
-                KoreanSB.Append("Upper").AppendLine().Append("Extremities");
-                SubTitleLabel.text = KoreanSB.ToString();
+                EnglishSB.Append("Upper").AppendLine().Append("Extremities");
+                SubTitleLabel.text = EnglishSB.ToString();
                 SubTitleLabel.transform.localPosition = new Vector3(-3.5f, 1, 0);
             }
             else if (KRName == "EX-LE")
             {
-                KoreanSB.Append("Lower").AppendLine().Append("Extremities");
-                SubTitleLabel.text = KoreanSB.ToString();
+                EnglishSB.Append("Lower").AppendLine().Append("Extremities");
+                SubTitleLabel.text = EnglishSB.ToString();
                 SubTitleLabel.transform.localPosition = new Vector3(-3.5f, 1, 0);
             }            
         }
