@@ -66,9 +66,7 @@ public class CreateText : MonoBehaviour
     /// </summary>
     public string Build_khName(GameObject thisGameObject)
     {
-        string str = thisGameObject.name;
-        str = thisGameObject.transform.parent.parent.name + "_" + thisGameObject.transform.parent.name + "_" + str;
-        return str;
+        return thisGameObject.transform.parent.parent.name + "_" + thisGameObject.transform.parent.name + "_" + thisGameObject.name;
     }
 
     /// <summary>

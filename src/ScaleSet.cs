@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ScaleSet : MonoBehaviour {
 
-	public ScaleSet(){}
-
 	void Awake()
 	{
 

@@ -107,8 +107,7 @@ public class SearchText : MonoBehaviour {
 					if (listB [i] == string.Empty)
 						break;
 
-					GameObject ResultItem;
-					ResultItem = NGUITools.AddChild (root, item);
+					GameObject ResultItem = NGUITools.AddChild (root, item);
 					root.GetComponent<UIGrid> ().Reposition ();
 					root.transform.parent.GetComponent<UIScrollView>().ResetPosition(); 
 					ResultItem.name = listB [i];

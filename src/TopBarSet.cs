@@ -8,9 +8,9 @@ public class TopBarSet : MonoBehaviour {
 	
 		// Screen.width cancels out: a manualWidth of 720 gives a sprite width of about 720 on any
 		// screen.
-		float portretExRatio = (float)UIrootObj.GetComponent <UIRoot>().manualWidth /(float)Screen.width;
+		float portraitExRatio = (float)UIrootObj.manualWidth / Screen.width;
 
-		gameObject.GetComponent <UISprite>().width = (int)(Screen.width*portretExRatio);
+		gameObject.GetComponent <UISprite>().width = (int)(Screen.width*portraitExRatio);
 
 	}
 	

@@ -18,7 +18,7 @@ public class infosize : MonoBehaviour
         {
             // This reads the first entry of Camera.allCameras, which is not necessarily the UI
             // camera.
-            gameObject.GetComponent<UILabel>().text = Camera.allCameras[0].GetComponent<Camera>().orthographicSize.ToString();
+            gameObject.GetComponent<UILabel>().text = Camera.allCameras[0].orthographicSize.ToString();
         }
 
         if (no3)
