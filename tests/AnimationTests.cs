@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J20, J21, J26: the meridian flow, the combinations and the points' colours.</summary>
+/// <summary>The meridian flow, the combinations and the points' colours.</summary>
 public class AnimationTests
 {
     const string Grid = "/UI Root/SubMenu/Scroll View/KHUIGrid/";

@@ -6,7 +6,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J25 point camera views (CreateText, KyungHyulPointB, GetCam) and J27 the Lite build.</summary>
+/// <summary>Point camera views (CreateText, KyungHyulPointB, GetCam) and the Lite build.</summary>
 public sealed class AuthoringLiteTests : IDisposable
 {
     const string Grid = "/UI Root/SubMenu/Scroll View/KHUIGrid/";

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J23–J24: the orbit camera and its gestures, and the layout adapters when the screen turns or resizes.</summary>
+/// <summary>The orbit camera and its gestures, and the layout adapters when the screen turns or resizes.</summary>
 public class CameraLayoutTests
 {
     const string Grid = "/UI Root/SubMenu/Scroll View/KHUIGrid/";

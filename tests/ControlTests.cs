@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J9–J19: model, side, skin, ruler, meridian, name-tag, help, back-key, link, sub-content pop-up and arrow controls.</summary>
+/// <summary>Model, side, skin, ruler, meridian, name-tag, help, back-key, link, sub-content pop-up and arrow controls.</summary>
 public class ControlTests
 {
     const string Grid = "/UI Root/SubMenu/Scroll View/KHUIGrid/";

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J7–J8: switching the language, and searching the keywords.</summary>
+/// <summary>Switching the language, and searching the keywords.</summary>
 public class LanguageSearchTests
 {
     const string Grid = "/UI Root/SubMenu/Scroll View/KHUIGrid/";

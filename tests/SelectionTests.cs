@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1–J6: loading, the region list, selecting from the list, by tap and from the pop-up, and the history.</summary>
+/// <summary>Loading, the region list, selecting from the list, by tap and from the pop-up, and the history.</summary>
 public class SelectionTests
 {
     const string Grid = "/UI Root/SubMenu/Scroll View/KHUIGrid/";
